@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+[ExecuteInEditMode]
+public class ButtonAction : MonoBehaviour
+{
+    public UnityEvent action;
+    
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+
+    public void Do()
+    {
+        action.Invoke();
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class InvokeOnDisable : Invoker
+{
+    private void OnDisable()
+    {
+        InvokeIfAllowed();
+    }
+}

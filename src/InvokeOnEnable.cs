@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class InvokeOnEnable : Invoker
+{
+    private void OnEnable()
+    {
+        InvokeIfAllowed();
+    }
+}

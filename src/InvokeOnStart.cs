@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class InvokeOnStart : Invoker
+{
+    void Start()
+    {
+        InvokeIfAllowed();
+    }
+}

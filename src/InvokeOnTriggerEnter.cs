@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class InvokeOnTriggerEnter : Invoker
+{
+    private void OnTriggerEnter(Collider other)
+    {
+        InvokeIfAllowed();
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class InvokeOnTriggerExit : Invoker
+{
+    private void OnTriggerExit(Collider other)
+    {
+        InvokeIfAllowed();
+    }
+}

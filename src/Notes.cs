@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Notes : MonoBehaviour
+{
+    [TextArea]
+    public string notes;
+}

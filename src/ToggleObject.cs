@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ToggleObject : MonoBehaviour
+{
+    public GameObject gameObject;
+
+    public void Toggle()
+    {
+        gameObject.SetActive(!gameObject.activeSelf);
+    }
+}
