@@ -2,7 +2,6 @@ using NaughtyAttributes;
 using TMPro;
 using UnityEngine;
 using UnityHawk;
-using Util;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

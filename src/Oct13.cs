@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using TMPro;
 using NaughtyAttributes;
-using UnityEngine.Serialization;
 using UnityHawk;
 using Random = UnityEngine.Random;
 

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using UnityHawk;
 
@@ -9,5 +10,16 @@ public class PrepareEmulator : Preparable
     public Emulator emulator;
 
     public override void Prepare(System.Action onPrepareComplete) {
+        StartCoroutine(WaitUntilRunning(onPrepareComplete));
+    }
+
+    /// <summary>
+    /// Calls back once, as soon as the emulator's game runs.
+    /// </summary>
+    IEnumerator WaitUntilRunning(System.Action onPrepareComplete) {
+        while (!emulator.IsRunning) {
+            yield return null;
+        }
+        onPrepareComplete();
     }
 }
