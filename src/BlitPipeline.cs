@@ -9,7 +9,7 @@ public class BlitPipeline : MonoBehaviour
     
     private void OnEnable()
     {
-        temp = new RenderTexture(temp);
+        temp = new RenderTexture(target);
     }
 
     private void Update()
@@ -21,7 +21,11 @@ public class BlitPipeline : MonoBehaviour
             Graphics.Blit(s, t, materials[i]);
         }
         
-        Graphics.CopyTexture(temp, target);
+        // With an even number of passes the last one wrote temp.
+        if (materials.Length % 2 == 0)
+        {
+            Graphics.CopyTexture(temp, target);
+        }
     }
 
 }

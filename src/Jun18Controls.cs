@@ -16,13 +16,13 @@ public class Jun18Controls : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // A is sent as released on the frame the key goes down and as held on every frame the key
-        // is up. Held frames send nothing.
+        // A is sent as pressed on the frame the key goes down and as released on the frame it comes
+        // up. Held frames send nothing.
         if (Input.GetKeyDown(key)) {
-            inputProvider.AddInputEvent(new InputEvent() { keyName = "A", isPressed = false });
-        }
-        else if (!Input.GetKey(key)) {
             inputProvider.AddInputEvent(new InputEvent() { keyName = "A", isPressed = true });
+        }
+        else if (Input.GetKeyUp(key)) {
+            inputProvider.AddInputEvent(new InputEvent() { keyName = "A", isPressed = false });
         }
     }
 }

@@ -18,10 +18,10 @@ public class PerlinRotation : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // These are angles in degrees. Scale applies before 0.5 is subtracted, so scale 10 gives
-        // roughly -0.5 to 9.5 degrees.
-        float x = scale * Mathf.PerlinNoise(Time.time * timescale, 0) - 0.5f;
-        float y = scale * Mathf.PerlinNoise(Time.time * timescale, -1000) - 0.5f;
+        // These are angles in degrees, centred on the start pose: scale 10 gives roughly -5 to 5
+        // degrees.
+        float x = scale * (Mathf.PerlinNoise(Time.time * timescale, 0) - 0.5f);
+        float y = scale * (Mathf.PerlinNoise(Time.time * timescale, -1000) - 0.5f);
 
         transform.localRotation = _initRotation * Quaternion.AngleAxis(x,axis1) * Quaternion.AngleAxis(y, axis2);
     }

@@ -67,8 +67,14 @@ public class VideoManager : Preparable
 
     public override void Prepare(System.Action onPrepareComplete)
     {
-        // Only the first call prepares. Later calls return without invoking their callback.
+        // Only the first call prepares. Later calls call back once the video is prepared, at once if
+        // it already is.
         if (_beganPrepare) {
+            if (vp.isPrepared) {
+                onPrepareComplete();
+            } else {
+                vp.prepareCompleted += (p) => { onPrepareComplete(); };
+            }
             return;
         }
         _beganPrepare = true;

@@ -91,12 +91,14 @@ namespace UnityEngine
 
     public static class Graphics
     {
-        public static void Blit(Texture source, RenderTexture dest) => CopyTexture(source, dest);
-        public static void Blit(Texture source, RenderTexture dest, Material mat, int pass = -1) => CopyTexture(source, dest);
-        public static void CopyTexture(Texture source, Texture dest)
+        /// A null destination is the screen, which is not kept.
+        public static void Blit(Texture source, RenderTexture dest)
         {
-            if (source && dest) Array.Copy(source.pixels, dest.pixels, Math.Min(source.pixels.Length, dest.pixels.Length));
+            if (dest) CopyTexture(source, dest);
         }
+        public static void Blit(Texture source, RenderTexture dest, Material mat, int pass = -1) => Blit(source, dest);
+        public static void CopyTexture(Texture source, Texture dest) =>
+            Array.Copy(source.pixels, dest.pixels, Math.Min(source.pixels.Length, dest.pixels.Length));
     }
 
     public static class GL
