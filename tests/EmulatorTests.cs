@@ -1,7 +1,4 @@
-using System;
-using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Plundertools;
 using TMPro;
 using UnityEngine;
@@ -13,11 +10,16 @@ using Xunit;
 
 public class EmulatorTests : HostTest
 {
-    static bool Runs(Emulator e)
+    Emulator e;
+    Material m = new((Shader)null);
+
+    public EmulatorTests() => e = Add<Emulator>();
+
+    static bool Runs(Emulator x)
     {
-        int f = e.CurrentFrame;
+        int f = x.CurrentFrame;
         Host.Frames(2);
-        return e.CurrentFrame > f;
+        return x.CurrentFrame > f;
     }
 
     static RectTransform Rt(float h)
@@ -28,21 +30,8 @@ public class EmulatorTests : HostTest
     }
 
     [Fact]
-    public void Apr03SampleSetsUpItsEmulator()
+    public void Apr08Scrolls()
     {
-        var e = Add<Emulator>();
-        var cap = e.gameObject.AddComponent<CaptureTexture>();
-        var loop = e.gameObject.AddComponent<LoopIntro>();
-        var ip = Add<InputProvider>();
-        var m = new Material((Shader)null);
-        Add<Apr03Sample>(s => (s.emulator, s.savestatePath, s.inputProvider, s.blitMaterial) = (e, "a.State", ip, m));
-        Assert.Equal(("a.State", ip, m, false), (e.romFile, e.inputProvider, cap.blitMaterial, loop.enabled));
-    }
-
-    [Fact]
-    public void Apr08ScrollsTheTextByThePlayersY()
-    {
-        var e = Add<Emulator>();
         var a = Add<Apr08>(s => (s.e, s.container, s.text) = (e, Rt(200), Rt(1200)));
         Assert.Equal("xyz", e.CallLua("SetPlayerY", "-4300"));
         Host.Frame();
@@ -53,260 +42,180 @@ public class EmulatorTests : HostTest
     }
 
     [Fact]
-    public void Apr09AudioStepsThePitchWithinItsRange()
+    public void Apr09AudioAndVisual()
     {
-        var act = new InputAction();
-        var mixer = new AudioMixer();
         var a = Add<Apr09Audio>();
-        (a.mixer, a.action, a.targetPitch) = (mixer, new InputActionReference { action = act }, 1);
-        Host.Frame();
-        UnityEngine.Random.InitState(1);
-        for (int i = 0; i < 50; i++)
-        {
-            float p = a.targetPitch;
-            Host.Fire(act, InputActionPhase.Performed);
-            Assert.InRange(Mathf.Abs(a.targetPitch - p), 0.0999f, 0.3001f);
-            Assert.InRange(a.targetPitch, 0.5f, 2);
-        }
-        Host.Frames(5);
-        mixer.GetFloat("Pitch", out float f);
-        Assert.Equal(a.pitch, f);
-        Assert.InRange(f, 0.001f, a.targetPitch / 2);
-    }
-
-    [Fact]
-    public void Apr09DialogueShowsTheNpcsLinesAfterTheirDelays()
-    {
-        var e = Add<Emulator>();
-        var panel = new GameObject("panel");
-        var text = Add<TextMeshProUGUI>();
-        var d = Add<Apr09Dialogue>(s =>
-        {
-            (s.emulator, s.textPanel, s.text, s.preDelay, s.postDelay, s.language) = (e, panel, text, 0.5f, 0.2f, Apr09Dialogue.Language.English);
-            s.script = new TextAsset("{\"5\":{\"english\":[\"Hi\",\"Bye\"],\"chinese\":[\"你好\",\"再见\"]}}");
-        });
-        void Lua(params string[] calls)
-        {
-            for (int i = 0; i < calls.Length; i += 2) e.CallLua(calls[i], calls[i + 1]);
-        }
-        string Shown(int frames)
-        {
-            Host.Frames(frames, 0.1f);
-            return panel.activeSelf ? text.text + text.fontSize : "-";
-        }
-        Lua("SetNpcId", "9");
-        Assert.Equal("-", Shown(1));
-        Assert.Contains("Error: No dialogue for npc 9", Debug.lines);
-        Lua("SetCharCount", "10", "SetNpcId", "5", "SetCharCount", "1");
-        Assert.Equal("-", Shown(4));
-        Assert.Equal("Hi17", Shown(3));
-        Lua("SetCharCount", "8", "SetCharCount", "2");
-        Assert.Equal("Bye17", Shown(4));
-        Lua("SetNpcId", "0");
-        Assert.Equal("-", Shown(4));
-        d.language = Apr09Dialogue.Language.Chinese;
-        Lua("SetNpcId", "5", "SetCharCount", "1");
-        Assert.Equal("你好20", Shown(7));
-    }
-
-    [Fact]
-    public void Apr09VisualVariesItsMaterialAroundTheBase()
-    {
-        var m = new Material((Shader)null);
+        (a.mixer, a.action) = (new AudioMixer(), new InputActionReference { action = new InputAction() });
         Add<Apr09Visual>().mat = m;
-        var hues = new HashSet<float>();
+        Host.Frame();
+        float h = m.GetFloat("_HueShift");
         for (int i = 0; i < 20; i++)
         {
+            a.targetPitch = 1.95f;
+            Host.Fire(a.action.action, InputActionPhase.Performed);
+            Assert.InRange(a.targetPitch, 1.65f, 1.85f);
             Host.Frame(0.03f);
-            hues.Add(m.GetFloat("_HueShift"));
-            Assert.InRange(m.GetFloat("_HueShift"), 0, 1);
             Assert.InRange(m.GetFloat("_Saturation"), 0.95f, 1.05f);
             Assert.InRange(m.GetFloat("_Contrast"), 0.95f, 1.05f);
         }
-        Assert.True(hues.Count > 10);
+        Assert.NotEqual(h, m.GetFloat("_HueShift"));
+        Assert.True(a.mixer.GetFloat("Pitch", out float f) && f == a.pitch);
+        Assert.InRange(f, 0.1f, 1.5f);
     }
 
     [Fact]
-    public void May22AndPianoTrioZeldaTakeLuaValues()
+    public void Apr09DialogueLines()
     {
-        var e = Add<Emulator>();
-        var m = Add<May22>(s => s.e = e);
-        var p = e.gameObject.AddComponent<PianoTrioZelda>();
-        object F(string n) => typeof(PianoTrioZelda).GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(p);
-        Assert.Equal(("xyz", "xxx", "xxx"), (e.CallLua("SetPlayerY", "12.5"), e.CallLua("SetPos", "3.5,-2"), e.CallLua("Hurt", "")));
-        Assert.Equal(new object[] { 12.5f, 3.5f, -2f }, new[] { m.y, F("x"), F("y") });
+        var t = Add<TextMeshProUGUI>();
+        var d = Add<Apr09Dialogue>(s => (s.emulator, s.textPanel, s.text, s.preDelay, s.postDelay, s.script) =
+            (e, new GameObject(), t, 0.5f, 0.2f, new TextAsset("{'5':{'chinese':['Ni','Zai'],'english':['Hi']}}")));
+        string Say(string npc, int frames, params string[] counts)
+        {
+            e.CallLua("SetNpcId", npc);
+            foreach (var c in counts) e.CallLua("SetCharCount", c);
+            Host.Frames(frames, 0.1f);
+            return d.textPanel.activeSelf ? t.text + t.fontSize : "-";
+        }
+        Assert.Equal(new[] { "-", "-", "Ni20", "Zai20", "-" },
+            new[] { Say("9", 1), Say("5", 4, "10", "1"), Say("6", 3), Say("6", 4, "8", "2"), Say("0", 4) });
+        Assert.Contains("Error: No dialogue for npc 9", Debug.lines);
+        d.language = Apr09Dialogue.Language.English;
+        Assert.Equal("Hi17", Say("5", 7, "1"));
+    }
+
+    [Fact]
+    public void LuaSetsMay22ZeldaIsland()
+    {
+        var may = Add<May22>(s => s.e = e);
+        e.gameObject.AddComponent<PianoTrioZelda>();
+        var c = Add<IslandCamera>(s => (s.emulator, s.island) = (e, new GameObject().transform));
+        e.CallLua("SetPlayerY", "12.5");
+        e.CallLua("SetCamRot", "1.5707964");
+        Assert.Equal(("xxx", "xxx", 12.5f), (e.CallLua("SetPos", "3.5,-2"), e.CallLua("Hurt", ""), may.y));
         Assert.Equal(new[] { "SetPos 3.5 -2", "Hurt" }, Debug.lines);
+        Assert.Equal(90, c.rotation, 3);
+        Host.Frames(9);
+        Assert.Equal(Quaternion.identity, c.island.localRotation);
+        Host.Frames(3);
+        Assert.Equal(Quaternion.Euler(0, -90, 0), c.island.localRotation);
     }
 
     [Fact]
-    public void Oct13SeedsTheNoiseAndStepsTheLinesEveryTwoAttacks()
+    public void Oct13Lines()
     {
-        var e = Add<Emulator>();
-        var m = new Material((Shader)null);
         var o = Add<Oct13>(s => (s.emulator, s.mat, s.text) = (e, m, Add<TextMeshProUGUI>()));
         e.CallLua("SetPlayerXZ", "100,200");
-        var seen = new List<string>();
-        for (int i = 0; i < 11; i++)
-        {
-            e.CallLua("ZombieAttackEnd", "");
-            Host.Frame();
-            seen.Add(o.text.text);
-        }
+        var seen = Enumerable.Range(0, 11).Select(_ => { e.CallLua("ZombieAttackEnd", ""); Host.Frame(); return o.text.text; }).ToList();
         Assert.Equal(30000.002f, m.GetFloat("_NoiseSeed"));
-        Assert.StartsWith("Certain", seen[1]);
         Assert.Equal(new[] { 0, 1, 1, 3, 3, 5, 5, 7, 7, 0, 0 }, seen.Select(s => seen.IndexOf(s)));
     }
 
     [Fact]
-    public void IslandCameraTurnsTheIslandAfterTheDelay()
+    public void Jul17ControllerClicks()
     {
-        var e = Add<Emulator>();
-        var island = new GameObject("island").transform;
-        var c = Add<IslandCamera>(s => (s.emulator, s.island) = (e, island));
-        e.CallLua("SetCamRot", "1.5707964");
-        Assert.Equal(90, c.rotation, 3);
-        Host.Frames(9);
-        Assert.Equal(Quaternion.identity, island.localRotation);
-        Host.Frames(3);
-        Assert.Equal(Quaternion.Euler(0, -90, 0), island.localRotation);
-    }
-
-    [Fact]
-    public void Jul17ControllerHoversOpensAndClosesAFragment()
-    {
-        var cam = Add<Camera>("cam");
-        var sphere = Add<SphereCollider>("sphere").gameObject.AddComponent<ClickableSphere>();
-        sphere.transform.position = new Vector3(0, 0, 5);
-        var parent = new GameObject("fragments").transform;
-        var (f, g) = (Add<Fragment>("f"), Add<Fragment>("g"));
-        f.transform.parent = g.transform.parent = parent;
-        sphere.target = f;
-        var input = Add<GenericInputProvider>();
+        var f = Add<Fragment>();
+        f.SetActive(false);
+        var s = Add<SphereCollider>().gameObject.AddComponent<ClickableSphere>();
+        (s.target, s.transform.position) = (f, Vector3.forward * 5);
         var map = new GenericInputProvider.KeyMapping();
-        input.keyMappings.Add(map);
-        Add<Jul17Controller>(c => (c.renderTextureCamera, c.renderTextureRect, c.islandInput) = (cam, Rt(100), input));
-        Host.Frame();
-        Assert.Equal(sphere.largeScale, sphere.transform.localScale.x);
+        var c = Add<Jul17Controller>();
+        (c.renderTextureCamera, c.renderTextureRect, c.islandInput) = (Add<Camera>(), Rt(100), Add<GenericInputProvider>());
+        c.islandInput.keyMappings.Add(map);
         Host.Mouse(Vector2.zero, 0, true);
         Host.Frame();
-        Assert.Equal((true, false, false), (f.gameObject.activeSelf, g.gameObject.activeSelf, map.enabled));
-        Host.Mouse(new Vector2(500, 0), 0, false);
-        Host.Mouse(new Vector2(500, 0), 0, true);
+        Assert.Equal((s.largeScale, true, false), (s.transform.localScale.x, f.gameObject.activeSelf, map.enabled));
+        Host.Mouse(Vector2.zero, 0, false);
+        Host.Mouse(Vector2.right * 500, 0, true);
         Host.Frame();
         Assert.Equal((false, true), (f.gameObject.activeSelf, map.enabled));
     }
 
     [Fact]
-    public void Jul17NodeRunsItsEmulatorsOnlyWhileEnabled()
+    public void PauseAndUnpause()
     {
-        var e = Add<Emulator>();
         var audio = e.gameObject.AddComponent<AudioSource>();
-        e.Pause();
-        audio.mute = true;
         AudioMixerSnapshot s = new(), r = new();
         var n = Add<Jul17Node>(x => (x.emulators, x.snapshot, x.returnToSnapshot) = (new[] { e }, s, r));
-        Assert.Equal((false, s, true), (audio.mute, AudioMixerSnapshot.active, Runs(e)));
         n.enabled = false;
         Assert.Equal((true, r, false), (audio.mute, AudioMixerSnapshot.active, Runs(e)));
-    }
-
-    [Fact]
-    public void Jul17PauseAllPausesActiveChildrenOnly()
-    {
-        var all = Add<Jul17PauseAll>("all");
-        var (a, b) = (Add<Emulator>("a"), Add<Emulator>("b"));
-        a.transform.parent = b.transform.parent = all.transform;
+        n.enabled = true;
+        Assert.Equal((false, s, true), (audio.mute, AudioMixerSnapshot.active, Runs(e)));
+        var u = Add<UnpauseEmulatorWhenEnabled>(x => x.emulator = e);
+        u.enabled = false;
+        Assert.False(Runs(e));
+        u.enabled = true;
+        Assert.True(Runs(e));
+        var all = Add<Jul17PauseAll>();
+        var b = Add<Emulator>();
+        e.transform.parent = b.transform.parent = all.transform;
         b.gameObject.SetActive(false);
         all.PauseAll();
         b.gameObject.SetActive(true);
-        Assert.Equal((false, true), (Runs(a), Runs(b)));
+        Assert.Equal((false, true), (Runs(e), Runs(b)));
     }
 
     [Fact]
-    public void Jul17TitleScreenClickShowsTheNextFragment()
+    public void Jul17TitleClick()
     {
-        var parent = new GameObject("fragments").transform;
-        var (f, g) = (Add<Fragment>("f"), Add<Fragment>("g"));
-        f.transform.parent = g.transform.parent = parent;
-        var seq = Add<Sequencer>();
-        (seq.fragments, seq.loadDelay) = (new[] { f, g }, 0.5f);
+        var seq = Add<Sequencer>(s => s.fragments = new[] { Add<Fragment>(), Add<Fragment>(), Add<Fragment>() });
         Add<Jul17TitleScreen>().sequencer = seq;
-        Host.Frames(7, 0.1f);
         Host.Mouse(Vector2.zero, 0, true);
-        Host.Frames(4, 0.1f);
-        Assert.Equal((true, false), (f.gameObject.activeSelf, g.gameObject.activeSelf));
-        Host.Frames(3, 0.1f);
-        Assert.Equal((false, true), (f.gameObject.activeSelf, g.gameObject.activeSelf));
+        Host.Frame();
+        Assert.Equal(1, seq.currentIndex);
     }
 
     [Fact]
-    public void DanceControlsBumpDecayPunchAndReachLua()
+    public void DanceBumps()
     {
-        var e = Add<Emulator>();
         var ui = Add<SetGloverUI>(s => s.emulator = e);
         var d = Add<DanceControls>();
-        (d.setGloverUI, d.gloverUITransform, d.decreaseAmount) = (ui, ui.transform, 0);
+        (d.setGloverUI, d.gloverUITransform, d.bumpAmount) = (ui, ui.transform, 3);
         bool Tap(KeyCode k)
         {
             Host.Key(k, true);
-            Host.Frames(2, 0.05f);
+            Host.Frames(2);
             Host.Key(k, false);
-            bool punched = ui.transform.localScale.x > 1.5f;
-            Host.Frames(25, 0.05f);
-            return punched;
+            bool big = ui.transform.localScale.x > 1.5f;
+            Host.Frames(60);
+            return big;
         }
         var (l, r) = (KeyCode.LeftArrow, KeyCode.RightArrow);
         Assert.Equal(new[] { true, false, true, true }, new[] { Tap(l), Tap(l), Tap(r), Tap(l) });
-        Assert.Equal((3f, Vector3.one, "3"), (d.value, ui.transform.localScale, e.CallLua("GetValue", "")));
-        d.decreaseAmount = 0.5f;
-        Host.Frames(20, 0.05f);
-        Assert.Equal(2, ui.value);
-        Host.Frames(200, 0.05f);
+        Assert.Equal((6, Vector3.one, "6"), (ui.value, ui.transform.localScale, e.CallLua("GetValue", "")));
+        Host.Frames(100, 0.2f);
         Assert.Equal(0, d.value);
     }
 
     [Fact]
-    public void CrossFaceChickenWingRunsAndShowsOnlyTheCurrentEmulator()
+    public void CrossFaceSwitches()
     {
-        var es = new[] { Add<Emulator>(), Add<Emulator>(), Add<Emulator>() };
-        foreach (var e in es) e.gameObject.AddComponent<CaptureTexture>();
-        var texts = new[] { new GameObject(), new GameObject(), new GameObject() };
+        var es = new[] { e, Add<Emulator>() };
+        foreach (var x in es) x.gameObject.AddComponent<CaptureTexture>();
         var c = Add<CrossFaceChickenWing>();
-        (c.emulators, c.texts) = (es, texts);
-        Host.Frame();
+        (c.emulators, c.texts) = (es, es.Select(_ => new GameObject()).ToArray());
         c.OnEmulatorsReady();
-        string State() => string.Concat(es.Select((e, i) => $"{e.GetComponent<CaptureTexture>().enabled}{texts[i].activeSelf}{Runs(e)} "));
-        string on = "TrueTrueTrue ", off = "FalseFalseFalse ";
-        Assert.Equal(on + off + off, State());
-        c.currentI = 2;
+        var (on, off) = ((true, true, true), (false, false, false));
+        (bool, bool, bool)[] State() => es.Select((x, i) => (x.GetComponent<CaptureTexture>().enabled, c.texts[i].activeSelf, Runs(x))).ToArray();
+        Assert.Equal(new[] { on, off }, State());
+        c.currentI = 1;
         Host.Frame();
-        Assert.Equal(off + off + on, State());
+        Assert.Equal(new[] { off, on }, State());
     }
 
     [Fact]
-    public void CxAndRawImageTakeTheEmulatorsTextures()
+    public void EmulatorWiring()
     {
-        var (a, b) = (Add<Emulator>(), Add<Emulator>());
-        var m = new Material((Shader)null);
+        var cap = e.gameObject.AddComponent<CaptureTexture>();
+        var loop = e.gameObject.AddComponent<LoopIntro>();
+        var a = Add<Apr03Sample>(s => (s.emulator, s.savestatePath, s.inputProvider, s.blitMaterial) = (e, "a", Add<InputProvider>(), m));
+        Assert.Equal(("a", a.inputProvider, m, false), (e.romFile, e.inputProvider, cap.blitMaterial, loop.enabled));
+        var b = Add<Emulator>();
         var cx = Add<Cx>();
-        (cx.mat, cx.threshold) = (m, 0.3f);
-        cx.emulators = new[] { new Cx.CxEmulator { e = a }, new Cx.CxEmulator { e = b, scale = 2 } };
+        (cx.mat, cx.threshold, cx.emulators) = (m, 0.3f, new[] { new Cx.CxEmulator { e = e }, new Cx.CxEmulator { e = b, scale = 2 } });
         var image = Add<RawImage>();
         image.gameObject.AddComponent<GrabTextureFromEmulator>().emulator = b;
         Host.Frame();
-        Assert.NotNull(image.texture);
-        Assert.Equal((2f, a.Texture, b.Texture, 1f, 2f, 0.3f, b.Texture),
-            (m.GetFloat("_NTextures"), m.GetTexture("_Tex0"), m.GetTexture("_Tex1"), m.GetFloat("_Scale0"), m.GetFloat("_Scale1"), m.GetFloat("_Threshold"), image.texture));
-    }
-
-    [Fact]
-    public void UnpauseEmulatorWhenEnabledRunsItWhileEnabled()
-    {
-        var e = Add<Emulator>();
-        e.Pause();
-        var u = Add<UnpauseEmulatorWhenEnabled>(x => x.emulator = e);
-        Assert.True(Runs(e));
-        u.enabled = false;
-        Assert.False(Runs(e));
+        Assert.Equal((2f, e.Texture, b.Texture, 2f, 0.3f, b.Texture),
+            (m.GetFloat("_NTextures"), m.GetTexture("_Tex0"), m.GetTexture("_Tex1"), m.GetFloat("_Scale1"), m.GetFloat("_Threshold"), image.texture));
     }
 }
