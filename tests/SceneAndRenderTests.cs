@@ -110,8 +110,8 @@ public class SceneAndRenderTests : HostTest
     {
         var cc = Add<CycleCameras>();
         cc.target = new GameObject().transform;
-        cc.target.position = new Vector3(0, 0, 10);
-        foreach (var z in new[] { 0, 8 })
+        cc.target.position = new Vector3(0, 0, 4);
+        foreach (var z in new[] { 0, 2, 3 })
         {
             var cam = Add<Camera>();
             cam.gameObject.AddComponent<VideoPlayer>();
@@ -120,11 +120,11 @@ public class SceneAndRenderTests : HostTest
         }
         string Modes() => string.Join(",", cc.cameras.Select(k => k.camera.GetComponent<VideoPlayer>().renderMode));
         Host.Frame();
-        Assert.Equal(("APIOnly,RenderTexture", 8f), (Modes(), cc.transform.position.z));
+        Assert.Equal(("APIOnly,RenderTexture,APIOnly", 2f), (Modes(), cc.transform.position.z));
         cc.debug = true;
         Host.Key(Key.Digit1, true);
         Host.Frame();
-        Assert.Equal("RenderTexture,APIOnly", Modes());
+        Assert.Equal("RenderTexture,APIOnly,APIOnly", Modes());
         cc.debug = false;
         cc.target.position = -cc.target.position;
         Host.Frame();
