@@ -18,7 +18,7 @@ public class SetTimescale : MonoBehaviour
     private void OnDisable()
     {
         Time.timeScale = _initTimeScale;
-        Time.fixedDeltaTime = _initFixedTimestepRelative;
+        Time.fixedDeltaTime = _initFixedTimestepRelative * _initTimeScale;
     }
 
     private void Update()
