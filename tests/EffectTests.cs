@@ -1,4 +1,3 @@
-using System;
 using UnityEditor;
 using UnityEngine;
 using UnityEngine.Rendering.PostProcessing;
@@ -6,25 +5,24 @@ using Xunit;
 
 public class EffectTests : HostTest
 {
-    static void Renders<T>(PostProcessEffectRenderer<T> r, T settings, string shader, string property, float value)
+    static float Rendered<T>(PostProcessEffectRenderer<T> r, T settings, string shader, string property = "_")
         where T : PostProcessEffectSettings
     {
-        var c = new PostProcessRenderContext { source = new RenderTexture(2, 2, 0), destination = new RenderTexture(2, 2, 0) };
-        Array.Fill(c.source.pixels, Color.red);
+        var c = new PostProcessRenderContext { source = new RenderTexture(1, 1, 0), destination = new RenderTexture(1, 1, 0) };
+        c.source.pixels[0] = Color.red;
         r.settings = settings;
         r.Render(c);
-        var sheet = c.propertySheets.Get(Shader.Find("Hidden/Custom/" + shader));
-        Assert.Equal(value, property == null ? value : sheet.properties.GetFloat(property));
-        Assert.Equal(1f, c.destination.pixels[3].r);
+        Assert.Equal(1, c.destination.pixels[0].r);
+        return c.propertySheets.Get(Shader.Find("Hidden/Custom/" + shader)).properties.GetFloat(property);
     }
 
     [Fact]
     public void EffectsFindTheirShadersAndSetTheirProperties()
     {
-        Renders(new CropRenderer(), new Crop(), "Crop", "_X", 0.1f);
-        Renders(new LetterboxRenderer(), new Letterbox(), "Letterbox", "_Width", 16);
-        Renders(new NegativeRenderer(), new Negative(), "Negative", null, 0);
-        Renders(new BlurRenderer(), new Blur { BlurSize = new FloatParameter { value = 3 } }, "Blur", "_BlurSize", 3);
+        Assert.Equal(0.1f, Rendered(new CropRenderer(), new Crop(), "Crop", "_X"));
+        Assert.Equal(16, Rendered(new LetterboxRenderer(), new Letterbox(), "Letterbox", "_Width"));
+        Assert.Equal(0, Rendered(new NegativeRenderer(), new Negative(), "Negative"));
+        Assert.Equal(3, Rendered(new BlurRenderer(), new Blur { BlurSize = new FloatParameter { value = 3 } }, "Blur", "_BlurSize"));
     }
 
     [Fact]
@@ -33,12 +31,11 @@ public class EffectTests : HostTest
         foreach (var platform in new[] { RuntimePlatform.WebGLPlayer, RuntimePlatform.LinuxPlayer })
         {
             Application.platform = platform;
-            var blur = new Blur();
             var volume = Add<PostProcessVolume>();
-            volume.profile = new PostProcessProfile();
-            volume.profile.settings.Add(blur);
+            volume.profile = new PostProcessProfile { settings = { new Blur() } };
             volume.gameObject.AddComponent<SetBlurValue>().volume = volume;
             Host.Frame();
+            Assert.True(volume.profile.TryGetSettings(out Blur blur));
             Assert.Equal(platform == RuntimePlatform.WebGLPlayer ? 2 : 1, blur.BlurSize.value);
         }
     }
@@ -53,8 +50,7 @@ public class EffectTests : HostTest
             Assert.True(GUI.enabled);
             return p.drawnEnabled;
         }
-        Assert.False(Drawn(new ReadonlyDrawer()));
-        Assert.False(Drawn(new ReadonlyWhenPlayingDrawer()));
+        Assert.Equal((false, false), (Drawn(new ReadonlyDrawer()), Drawn(new ReadonlyWhenPlayingDrawer())));
         Application.isPlaying = false;
         Assert.True(Drawn(new ReadonlyWhenPlayingDrawer()));
     }

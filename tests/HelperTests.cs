@@ -15,31 +15,18 @@ public class HelperTests : HostTest
     [Fact]
     public void SerializableDictionariesSurviveSerialisation()
     {
-        var strings = new StringStringDictionary();
-        strings["a"] = "b";
-        Assert.Equal("b", Reload(strings)["a"]);
-        var colours = new StringColorArrayDictionary();
-        colours["c"] = new[] { Color.red, Color.green };
-        Assert.Equal(Color.green.g, Reload(colours)["c"][1].g);
+        var strings = new StringStringDictionary { ["a"] = "b" };
+        var colours = new StringColorArrayDictionary { ["c"] = new[] { Color.red, Color.green } };
         var set = new StringHashSet();
         set.Add("x");
-        Assert.True(Reload(set).Contains("x"));
-        Assert.False(set.Contains("y"));
+        Assert.Equal(("b", 1f, true, false), (Reload(strings)["a"], Reload(colours)["c"][1].g, Reload(set).Contains("x"), set.Contains("y")));
     }
 
     [Fact]
     public void OgreStoreShowsTheImageOfTheSelectedItem()
     {
-        var emulator = Add<Emulator>();
-        Texture a = new Texture2D(1, 1), b = new Texture2D(1, 1);
-        var image = Add<RawImage>();
-        Add<Jul17OgreStore>(s =>
-        {
-            s.emulator = emulator;
-            s.targetImage = image;
-            s.itemImages[1] = a;
-            s.itemImages[2] = b;
-        });
+        var (emulator, image, b) = (Add<Emulator>(), Add<RawImage>(), new Texture2D(1, 1));
+        Add<Jul17OgreStore>(s => (s.emulator, s.targetImage, s.itemImages[1], s.itemImages[2]) = (emulator, image, new Texture2D(1, 1), b));
         Assert.Equal("xxx", emulator.CallLua("SetItemId", "2"));
         Host.Frame();
         Assert.Same(b, image.texture);

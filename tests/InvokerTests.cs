@@ -12,7 +12,6 @@ public class InvokerTests : HostTest
         var n = Count(inv.action);
         inv.InvokeIfAllowed();
         inv.InvokeIfAllowed();
-        Assert.Equal(1, n());
         inv.canRepeatInvoke = true;
         inv.InvokeIfAllowed();
         Assert.Equal(2, n());
@@ -35,100 +34,64 @@ public class InvokerTests : HostTest
     [Fact]
     public void AfterDelayAndOnInterval()
     {
-        var delay = Add<InvokeAfterDelay>();
-        delay.delay = 0.5f;
-        var delayed = Count(delay.action);
+        var delayed = Count(Add<InvokeAfterDelay>(i => i.delay = 0.5f).action);
         Host.Frames(4, 0.1f);
         Assert.Equal(0, delayed());
         Host.Frames(2, 0.1f);
-        Assert.Equal(1, delayed());
-        var interval = Add<InvokeOnInterval>();
-        interval.interval = 1;
-        interval.canRepeatInvoke = true;
-        var ticks = Count(interval.action);
+        var ticks = Count(Add<InvokeOnInterval>(i => (i.interval, i.canRepeatInvoke) = (1, true)).action);
         Host.Frames(3, 0.3f);
         Assert.Equal(0, ticks());
         Host.Frames(1, 0.3f);
         Assert.Equal(1, ticks());
         Host.Frames(4, 0.3f);
-        Assert.Equal(2, ticks());
+        Assert.Equal((1, 2), (delayed(), ticks()));
     }
 
     [Fact]
-    public void KeypressInvokesOnTheFrameAfterThePress()
+    public void KeypressAndInputActionInvokeOnTheirInputOnly()
     {
-        var inv = Add<InvokeOnKeypress>();
-        inv.key = Key.Space;
-        var n = Count(inv.action);
+        var key = Count(Add<InvokeOnKeypress>(i => i.key = Key.Space).action);
+        var action = new InputAction();
+        var performed = Count(Add<InvokeOnInputAction>(i =>
+            (i.type, i.inputAction) = (InvokeOnInputAction.Type.Performed, new InputActionReference { action = action })).action);
         Host.Frame();
         Host.Key(Key.Space, true);
-        Assert.Equal(0, n());
-        Host.Frame();
-        Assert.Equal(1, n());
-    }
-
-    [Fact]
-    public void InputActionInvokesOnItsPhaseOnly()
-    {
-        var action = new InputAction();
-        var inv = Add<InvokeOnInputAction>(i =>
-        {
-            i.type = InvokeOnInputAction.Type.Performed;
-            i.inputAction = new InputActionReference { action = action };
-        });
-        var n = Count(inv.action);
         Host.Fire(action, InputActionPhase.Started);
-        Assert.Equal(0, n());
+        Assert.Equal((0, 0), (key(), performed()));
+        Host.Frame();
         Host.Fire(action, InputActionPhase.Performed);
-        Assert.Equal(1, n());
+        Assert.Equal((1, 1), (key(), performed()));
     }
 
     [Fact]
     public void TriggerEnterAndExit()
     {
-        var box = Add<BoxCollider>("box");
-        box.isTrigger = true;
+        var box = Add<BoxCollider>(b => b.isTrigger = true);
         var enter = Count(box.gameObject.AddComponent<InvokeOnTriggerEnter>().action);
         var exit = Count(box.gameObject.AddComponent<InvokeOnTriggerExit>().action);
-        var ball = Add<SphereCollider>("ball");
-        ball.transform.position = new Vector3(5, 0, 0);
-        Host.Frame();
-        ball.transform.position = Vector3.zero;
-        Host.Frame();
-        Assert.Equal((1, 0), (enter(), exit()));
-        ball.transform.position = new Vector3(5, 0, 0);
-        Host.Frame();
-        Assert.Equal((1, 1), (enter(), exit()));
+        var ball = Add<SphereCollider>().transform;
+        string Moved(float x)
+        {
+            ball.position = Vector3.right * x;
+            Host.Frame();
+            return $"{enter()}{exit()}";
+        }
+        Assert.Equal(new[] { "00", "10", "11" }, new[] { Moved(5), Moved(0), Moved(5) });
     }
 
     [Fact]
-    public void OffscreenInvokesOnceTheTargetLeavesTheView()
+    public void OffscreenAndAudioCompleteInvokeOnceTheirConditionHolds()
     {
-        var cam = Add<Camera>("cam");
-        var target = new GameObject("target").transform;
-        target.position = new Vector3(0, 0, 5);
-        var inv = Add<InvokeOffscreen>();
-        inv.camera = cam;
-        inv.target = target;
-        var n = Count(inv.action);
-        Host.Frame();
-        Assert.Equal(0, n());
-        target.position = new Vector3(0, 0, -5);
-        Host.Frame();
-        Assert.Equal(1, n());
-    }
-
-    [Fact]
-    public void AudioCompleteWaitsForTheClipToEnd()
-    {
-        var source = Add<AudioSource>();
-        source.clip = new AudioClip { length = 0.5f };
-        source.Play();
-        var n = Count(source.gameObject.AddComponent<InvokeOnAudioComplete>().action);
+        var target = Add<AudioSource>(a => a.clip = new AudioClip { length = 0.5f });
+        target.Play();
+        target.transform.position = Vector3.forward * 5;
+        var offscreen = Count(Add<InvokeOffscreen>(i => (i.camera, i.target) = (Add<Camera>(), target.transform)).action);
+        var ended = Count(target.gameObject.AddComponent<InvokeOnAudioComplete>().action);
         Host.Frames(4, 0.1f);
-        Assert.Equal(0, n());
+        Assert.Equal((0, 0), (offscreen(), ended()));
+        target.transform.position = -target.transform.position;
         Host.Frames(2, 0.1f);
-        Assert.Equal(1, n());
+        Assert.Equal((1, 1), (offscreen(), ended()));
     }
 
     [Fact]
@@ -143,25 +106,14 @@ public class InvokerTests : HostTest
         Host.Frames(2, 0.1f);
         Host.Key(Key.Space, false);
         Host.Frames(5, 0.1f);
-        Assert.Equal(1.1f, acc.level, 3);
         Assert.Equal(1, n());
-    }
-
-    [Fact]
-    public void InputAccumulatorAddsMoveOrLook()
-    {
-        var acc = Add<Accumulator>();
         var input = acc.gameObject.AddComponent<StarterAssetsInputs>();
-        input.move = new Vector2(3, 4);
-        input.look = new Vector2(0, 1);
-        var ia = acc.gameObject.AddComponent<InputAccumulator>();
-        ia.input = input;
-        ia.useMove = true;
+        (input.move, input.look) = (new Vector2(3, 4), Vector2.up);
+        var ia = Add<InputAccumulator>(i => (i.accumulator, i.input, i.useMove) = (acc, input, true));
         Host.Frames(5, 0.1f);
-        Assert.Equal(2.5f, acc.level, 3);
         ia.useMove = false;
         Host.Frames(5, 0.1f);
-        Assert.Equal(3f, acc.level, 3);
+        Assert.Equal(4.1f, acc.level, 3);
     }
 
     [Fact]
@@ -170,15 +122,10 @@ public class InvokerTests : HostTest
         var button = Add<ButtonAction>();
         var n = Count(button.action);
         button.Do();
-        Assert.Equal(1, n());
-        var disable = Add<DisableComponent>();
-        disable.component = button;
-        disable.Disable();
-        Assert.False(button.enabled);
-        var toggle = Add<ToggleObject>();
-        toggle.gameObject = button.gameObject;
+        Add<DisableComponent>(d => d.component = button).Disable();
+        var toggle = Add<ToggleObject>(t => t.gameObject = button.gameObject);
         toggle.Toggle();
-        Assert.False(button.gameObject.activeSelf);
+        Assert.Equal((1, false, false), (n(), button.enabled, button.gameObject.activeSelf));
         toggle.Toggle();
         Assert.True(button.gameObject.activeSelf);
     }

@@ -10,15 +10,13 @@ public class MendTests : HostTest
     public void LoopIntroRestartsTheEmulatorAtLoopAtFrame()
     {
         var e = Add<Emulator>();
-        var loop = e.gameObject.AddComponent<LoopIntro>();
-        loop.emulator = e;
-        loop.loopAtFrame = 10;
-        int max = 0, restarts = 0, last = 0;
-        for (int i = 0; i < 30; i++, last = e.CurrentFrame)
+        Add<LoopIntro>(l => (l.emulator, l.loopAtFrame) = (e, 10));
+        int max = 0, restarts = 0;
+        for (int i = 0, last = 0; i < 30; i++, last = e.CurrentFrame)
         {
             Host.Frame();
             max = Math.Max(max, e.CurrentFrame);
-            if (e.CurrentFrame < last) restarts++;
+            restarts += e.CurrentFrame < last ? 1 : 0;
         }
         Assert.True(max <= 10 && restarts >= 2);
     }
@@ -28,8 +26,7 @@ public class MendTests : HostTest
     {
         foreach (int n in new[] { 1, 2 })
         {
-            var source = new RenderTexture(2, 2, 0);
-            var target = new RenderTexture(2, 2, 0);
+            var (source, target) = (new RenderTexture(2, 2, 0), new RenderTexture(2, 2, 0));
             Array.Fill(source.pixels, Color.red);
             Add<BlitPipeline>(b => (b.source, b.target, b.materials) = (source, target, new Material[n]));
             Host.Frame();
@@ -41,9 +38,7 @@ public class MendTests : HostTest
     [Fact]
     public void PerlinRotationIsCentredOnTheStartPose()
     {
-        var r = Add<PerlinRotation>();
-        r.axis2 = Vector3.up;
-        r.scale = 10;
+        var r = Add<PerlinRotation>(p => (p.axis2, p.scale) = (Vector3.up, 10));
         float min = 0, max = 0;
         for (int i = 0; i < 400; i++)
         {
@@ -52,38 +47,30 @@ public class MendTests : HostTest
             float yaw = MathF.Atan2(v.x, v.z) * Mathf.Rad2Deg;
             (min, max) = (Math.Min(min, yaw), Math.Max(max, yaw));
         }
-        Assert.InRange(min, -10, -1);
-        Assert.InRange(max, 1, 10);
+        Assert.True(min >= -10 && min < -1 && max > 1 && max <= 10);
     }
 
     [Fact]
     public void Jun18ControlsHoldsAWhileTheKeyIsDown()
     {
         var controls = Add<Jun18Controls>();
-        controls.key = KeyCode.S;
         var e = Add<Emulator>();
         e.inputProvider = controls.inputProvider = e.gameObject.AddComponent<InputProvider>();
-        string Sent() => string.Join(",", e.inputEvents.ConvertAll(i => i.keyName + i.isPressed));
-        Host.Frame();
-        Assert.Equal("", Sent());
-        Host.Key(KeyCode.S, true);
-        Host.Frame();
-        Assert.Equal("ATrue", Sent());
-        Host.Frame();
-        Assert.Equal("", Sent());
-        Host.Key(KeyCode.S, false);
-        Host.Frame();
-        Assert.Equal("AFalse", Sent());
+        string Sent(bool? down)
+        {
+            if (down is bool d) Host.Key(controls.key, d);
+            Host.Frame();
+            return string.Join(",", e.inputEvents.ConvertAll(i => i.keyName + i.isPressed));
+        }
+        Assert.Equal(new[] { "", "ATrue", "", "AFalse", "" }, new[] { Sent(null), Sent(true), Sent(null), Sent(false), Sent(null) });
     }
 
     [Fact]
     public void VideoManagerPreparesAtTheRootAndCallsBackEveryCaller()
     {
-        var parent = new GameObject("parent").transform;
-        var r = Add<Renderer>("video");
-        r.transform.parent = parent;
-        var vm = r.gameObject.AddComponent<VideoManager>();
-        vm.videoName = "clip.mp4";
+        var parent = new GameObject().transform;
+        var vm = Add<VideoManager>(v => (v.videoName, v.transform.parent) = ("clip.mp4", parent));
+        var r = vm.gameObject.AddComponent<Renderer>();
         int n = 0;
         vm.Prepare(() => n++);
         vm.Prepare(() => n++);

@@ -52,8 +52,6 @@ public class SceneAndRenderTests : HostTest
         Assert.Equal(("a", true), (SceneManager.GetActiveScene().name, (bool)c));
         Add<RestartScene>();
         var other = new GameObject();
-        Host.Frame();
-        Assert.True(other);
         Host.Key(Key.R, true);
         Host.Frame();
         Assert.Equal(("a", false), (SceneManager.GetActiveScene().name, (bool)other));

@@ -19,65 +19,24 @@ public class SequencerTests : HostTest
         }
     }
 
-    static Fragment[] Fragments(int n)
-    {
-        var parent = new GameObject("fragments").transform;
-        return Enumerable.Range(0, n).Select(i =>
-        {
-            var f = Add<Fragment>("f" + i);
-            f.transform.parent = parent;
-            return f;
-        }).ToArray();
-    }
-
-    static int Shown(Fragment[] fs) => Array.FindIndex(fs, f => f.gameObject.activeSelf) + 10 * fs.Count(f => f.gameObject.activeSelf);
-
-    [Fact]
-    public void PrepareEmulatorCallsBackOnceTheEmulatorRuns()
-    {
-        var emulator = Add<Emulator>();
-        var prepare = emulator.gameObject.AddComponent<PrepareEmulator>();
-        prepare.emulator = emulator;
-        var fragment = Add<Fragment>();
-        fragment.preparables = new Preparable[] { prepare };
-        int n = 0;
-        fragment.Prepare(() => n++);
-        Assert.Equal(0, n);
-        Host.Frames(3);
-        Assert.Equal(1, n);
-    }
-
     [Fact]
     public void SequencerShowsOneFragmentAfterLoadDelay()
     {
-        var fs = Fragments(3);
-        var seq = Add<Sequencer>();
-        seq.fragments = fs;
-        seq.loadDelay = 0.5f;
+        var parent = new GameObject().transform;
+        var fs = Enumerable.Range(0, 3).Select(i => Add<Fragment>(f => f.transform.parent = parent)).ToArray();
+        var seq = Add<Sequencer>(s => (s.fragments, s.loadDelay) = (fs, 0.5f));
         var loaded = Count(seq.onLoadFragment);
+        string Shown(Action a)
+        {
+            a();
+            Host.Frames(7, 0.1f);
+            return string.Concat(fs.Select(f => f.gameObject.activeSelf ? 1 : 0)) + loaded();
+        }
         Host.Frames(5, 0.1f);
-        Assert.Equal((30, 0), (Shown(fs), loaded()));
-        Host.Frames(2, 0.1f);
-        Assert.Equal((10, 1), (Shown(fs), loaded()));
-        seq.Next();
-        Host.Frames(7, 0.1f);
-        Assert.Equal(11, Shown(fs));
-        seq.Previous();
-        seq.Previous();
-        Host.Frames(7, 0.1f);
-        Assert.Equal(12, Shown(fs));
-        seq.Next();
-        Host.Frames(7, 0.1f);
-        Assert.Equal(10, Shown(fs));
-    }
-
-    [Fact]
-    public void InEditModeGotoDoesNotWaitForPrepare()
-    {
-        var fs = Fragments(2);
-        fs[1].preparables = new Preparable[] { Add<LaterPreparable>() };
-        var seq = Add<Sequencer>();
-        seq.fragments = fs;
+        Assert.True(fs.All(f => f.gameObject.activeSelf) && loaded() == 0);
+        Assert.Equal(new[] { "1001", "0102", "0014", "1005" },
+            new[] { Shown(() => { }), Shown(seq.Next), Shown(() => { seq.Previous(); seq.Previous(); }), Shown(seq.Next) });
+        seq.fragments[1].preparables = new Preparable[] { Add<LaterPreparable>() };
         seq.Goto(1);
         Assert.Equal(0, seq.currentIndex);
         Application.isPlaying = false;
@@ -92,9 +51,8 @@ public class SequencerTests : HostTest
         int n = 0;
         f.Prepare(() => n++);
         Assert.Equal(1, n);
-        var a = Add<LaterPreparable>();
-        var b = Add<LaterPreparable>();
-        f.preparables = new Preparable[] { a, b };
+        var emulator = Add<Emulator>();
+        f.preparables = new Preparable[] { Add<PrepareEmulator>(p => p.emulator = emulator), Add<LaterPreparable>() };
         f.Prepare(() => n++);
         Assert.Equal(1, n);
         Host.Frames(3);

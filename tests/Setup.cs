@@ -13,9 +13,9 @@ public abstract class HostTest
     protected static T Add<T>(string name = "go") where T : Component => new GameObject(name).AddComponent<T>();
 
     /// Sets the component up before it is enabled, as a scene's loader does.
-    protected static T Add<T>(Action<T> setup, string name = "go") where T : Component
+    protected static T Add<T>(Action<T> setup) where T : Component
     {
-        var go = new GameObject(name);
+        var go = new GameObject();
         go.SetActive(false);
         var c = go.AddComponent<T>();
         setup(c);
@@ -23,7 +23,7 @@ public abstract class HostTest
         return c;
     }
 
-    /// How often the event has been invoked since this call.
+    /// How often the event is invoked from now on.
     protected static Func<int> Count(UnityEvent e)
     {
         int n = 0;
