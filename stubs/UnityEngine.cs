@@ -96,7 +96,6 @@ namespace UnityEngine
                 if (gameObject.activeInHierarchy && awoken) Host.Send(this, value ? "OnEnable" : "OnDisable");
             }
         }
-        public bool isActiveAndEnabled => _enabled && gameObject.activeInHierarchy && !destroyed;
         internal void Activate(bool on)
         {
             if (on && !awoken) { awoken = true; Host.Send(this, "Awake"); }
@@ -109,10 +108,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine);
     }
 
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject, new() => new T();
-    }
+    public class ScriptableObject : Object { }
 
     public sealed class Coroutine
     {
@@ -122,8 +118,7 @@ namespace UnityEngine
         internal int frame;
     }
 
-    public class YieldInstruction { }
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
@@ -223,8 +218,6 @@ namespace UnityEngine
         public static float Range(float min, float max) => min + value * (max - min);
         public static int Range(int min, int max) => min < max ? rng.Next(min, max) : min;
     }
-
-    public enum LogType { Error, Warning, Log }
 
     public static class Debug
     {
