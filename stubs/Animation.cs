@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's animation (UnityEngine.Animator and Animation): a played state
 // that advances with speed, float parameters, and an IK pass whose goals, hints and look-at are kept.
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -30,7 +29,7 @@ namespace UnityEngine
         public void Update(float deltaTime)
         {
             stateTime += deltaTime * speed;
-            foreach (var b in gameObject.components.OfType<Behaviour>().ToList()) Host.Send(b, "OnAnimatorIK", 0);
+            Host.SendAll(gameObject, "OnAnimatorIK", 0);
         }
 
         public void SetFloat(string name, float value) => floats[name] = value;

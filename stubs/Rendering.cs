@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Text.RegularExpressions;
 
 namespace UnityEngine
@@ -177,8 +176,8 @@ namespace UnityEngine
         {
             onPreCull?.Invoke(this);
             onPreRender?.Invoke(this);
-            foreach (var b in gameObject.components.OfType<Behaviour>().ToList()) Host.Send(b, "OnPreRender");
-            foreach (var b in gameObject.components.OfType<Behaviour>().ToList()) Host.Send(b, "OnPostRender");
+            Host.SendAll(gameObject, "OnPreRender");
+            Host.SendAll(gameObject, "OnPostRender");
             onPostRender?.Invoke(this);
         }
     }
