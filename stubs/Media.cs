@@ -13,13 +13,18 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool mute;
+        public bool mute, playOnAwake = true;
         public float time;
         public bool isPlaying { get; private set; }
         public void Play()
         {
             time = 0;
             isPlaying = clip;
+        }
+
+        void OnEnable()
+        {
+            if (playOnAwake) Play();
         }
 
         void Update()
@@ -70,10 +75,10 @@ namespace UnityEngine.Video
         public double length => frameCount / frameRate;
         public long frame
         {
-            get => (long)(time * frameRate);
+            get => (long)(time * frameRate + 1e-6);
             set
             {
-                time = value / frameRate;
+                time = (double)value / frameRate;
                 seekCompleted?.Invoke(this);
             }
         }

@@ -89,8 +89,8 @@ namespace UnityEngine
             return hit.collider != null;
         }
 
-        /// How deep colliderA, at positionA, lies in colliderB, at positionB, and the direction
-        /// that moves it out.
+        /// The least distance that moves colliderA, at positionA, out of colliderB, at positionB,
+        /// and that direction.
         public static bool ComputePenetration(Collider colliderA, Vector3 positionA, Quaternion rotationA,
             Collider colliderB, Vector3 positionB, Quaternion rotationB, out Vector3 direction, out float distance) =>
             Overlap(colliderA.BoundsAt(positionA), colliderB.BoundsAt(positionB), out direction, out distance);
@@ -101,7 +101,7 @@ namespace UnityEngine
             distance = float.PositiveInfinity;
             for (int i = 0; i < 3; i++)
             {
-                float depth = Math.Min(a.max[i], b.max[i]) - Math.Max(a.min[i], b.min[i]);
+                float down = a.max[i] - b.min[i], up = b.max[i] - a.min[i], depth = Math.Min(down, up);
                 if (depth <= 0)
                 {
                     direction = Vector3.zero;
@@ -112,7 +112,7 @@ namespace UnityEngine
                 {
                     distance = depth;
                     direction = Vector3.zero;
-                    direction[i] = a.center[i] < b.center[i] ? -1 : 1;
+                    direction[i] = down < up ? -1 : 1;
                 }
             }
             return true;

@@ -25,10 +25,10 @@ namespace UnityEngine
 
     public static class RectTransformUtility
     {
-        /// On an overlay canvas: the screen point less the rect's position.
+        /// On an overlay canvas: the screen point in the rect's own space, its transform undone.
         public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
         {
-            localPoint = screenPoint - (Vector2)rect.position;
+            localPoint = rect.InverseTransformPoint(screenPoint);
             return true;
         }
     }

@@ -100,6 +100,7 @@ namespace UnityEngine
         {
             if (on && !awoken) { awoken = true; Host.Send(this, "Awake"); }
             if (_enabled && awoken) Host.Send(this, on ? "OnEnable" : "OnDisable");
+            if (!on) Host.StopCoroutines(this);
         }
     }
 

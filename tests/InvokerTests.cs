@@ -83,7 +83,6 @@ public class InvokerTests : HostTest
     public void OffscreenAndAudioCompleteInvokeOnceTheirConditionHolds()
     {
         var target = Add<AudioSource>(a => a.clip = new AudioClip { length = 0.5f });
-        target.Play();
         target.transform.position = Vector3.forward * 5;
         var offscreen = Count(Add<InvokeOffscreen>(i => (i.camera, i.target) = (Add<Camera>(), target.transform)).action);
         var ended = Count(target.gameObject.AddComponent<InvokeOnAudioComplete>().action);

@@ -20,13 +20,13 @@ public class MotionAndUiTests : HostTest
     {
         var b = Add<Buoyant>(b => { b.sea = Add<BoxCollider>(); b.density = 1; });
         var rb = b.gameObject.AddComponent<Rigidbody>();
-        b.gameObject.AddComponent<CapsuleCollider>();
+        b.gameObject.AddComponent<CapsuleCollider>().radius = .25f;
         b.transform.position = Vector3.up * 5;
         Host.Frame();
         Assert.Equal((Vector3.zero, 0.5f), (rb.velocity, rb.drag));
         b.transform.position = Vector3.up * .5f;
         Host.Frame();
-        Assert.True(rb.velocity.y > 0 && rb.drag == 2.75f);
+        Assert.True(rb.velocity.y > 0 && rb.drag == 2.1875f);
     }
 
     [Fact]
@@ -162,7 +162,8 @@ public class MotionAndUiTests : HostTest
         var img = (RectTransform)new GameObject("i", typeof(RectTransform), typeof(Canvas)).transform;
         img.sizeDelta = new Vector2(200, 100);
         img.position = new Vector3(300, 200);
-        Assert.True(UITools.RaycastThroughImage(cam, img, new Vector2(350, 200), out _));
+        img.localScale *= 1.5f;
+        Assert.True(UITools.RaycastThroughImage(cam, img, new Vector2(375, 200), out _));
         Assert.False(UITools.RaycastThroughImage(cam, img, new Vector2(300, 200), out _));
     }
 
@@ -186,6 +187,7 @@ public class MotionAndUiTests : HostTest
         Utility.SetTimeout(Add<MonoBehaviour>(), () => n++, 0.5f);
         Utility.SetTimeout(b, () => n++, 0.5f);
         b.gameObject.SetActive(false);
+        b.gameObject.SetActive(true);
         Host.Frames(4, 0.1f);
         Assert.Equal(0, n);
         Host.Frames(2, 0.1f);

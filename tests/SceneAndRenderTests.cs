@@ -71,10 +71,10 @@ public class SceneAndRenderTests : HostTest
         s.auto = true;
         Host.Frame(10);
         Assert.Equal(90, vp.frame);
-        s.frame = 150;
+        s.frame = 200;
         s.pause = true;
         Host.Frame();
-        Assert.Equal((150L, false), (vp.frame, vp.isPlaying));
+        Assert.Equal((200L, false), (vp.frame, vp.isPlaying));
     }
 
     [Fact]
@@ -147,13 +147,14 @@ public class SceneAndRenderTests : HostTest
     public void EditModeRender()
     {
         Application.isPlaying = false;
-        var cam = Add<Camera>();
-        cam.gameObject.AddComponent<RenderInEditMode>();
-        cam.gameObject.AddComponent<ShadedWireframe>();
+        var cam = new GameObject("c", typeof(Camera), typeof(RenderInEditMode), typeof(ShadedWireframe), typeof(ShowInEditor)).GetComponent<Camera>();
+        cam.gameObject.AddComponent<MeshFilter>().sharedMesh = new Mesh();
+        Add<LazyFollow>().target = cam.transform;
         string seen = "";
         OnRender(cam, () => seen += GL.wireframe);
         Host.Frames(2);
-        Assert.Equal(("TrueTrue", false), (seen, GL.wireframe));
+        Host.DrawGizmos();
+        Assert.Equal(("TrueTrue", false, 0, Color.white), (seen, GL.wireframe, Debug.lines.Count, Gizmos.color));
     }
 
     [Fact]
@@ -244,16 +245,5 @@ public class SceneAndRenderTests : HostTest
         Assert.Equal("", s.text.text);
         Host.Frames(10);
         Assert.Equal("FPS: 50", s.text.text);
-    }
-
-    [Fact]
-    public void GizmosDraw()
-    {
-        var f = Add<MeshFilter>();
-        f.sharedMesh = new Mesh();
-        f.gameObject.AddComponent<ShowInEditor>();
-        Add<LazyFollow>().target = f.transform;
-        Host.DrawGizmos();
-        Assert.Empty(Debug.lines);
     }
 }
