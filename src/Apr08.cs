@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityHawk;
 using NaughtyAttributes;
@@ -23,7 +24,7 @@ public class Apr08 : MonoBehaviour
         // Lua reports the player's Y. t runs from 0 at Y 0 to 1 at Y -8600, clamped, e.g. -4300
         // gives 0.5.
         e.RegisterMethod("SetPlayerY", (yStr) => {
-            y = float.Parse(yStr);
+            y = float.Parse(yStr, CultureInfo.InvariantCulture);
             t = Mathf.InverseLerp(beginningY, endY, y);
             return "xyz";
         });

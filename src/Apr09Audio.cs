@@ -24,6 +24,10 @@ public class Apr09Audio : MonoBehaviour {
         action.action.performed += OnPress;
     }
 
+    void OnDestroy() {
+        action.action.performed -= OnPress;
+    }
+
     private void OnPress(InputAction.CallbackContext ctx) {
         float delta = Random.Range(minDelta, maxDelta);
         int sign = Random.Range(0,2) * 2 - 1;

@@ -58,7 +58,7 @@ public class Apr09Dialogue : MonoBehaviour {
             lineIndex = -1;
         } else if (_script.ContainsKey(npcId)) {
             JToken lines = _script[npcId][language == Language.Chinese ? "chinese" : "english"];
-            dialogue = lines[lineIndex].ToString();
+            dialogue = lineIndex == -1 ? null : lines[lineIndex].ToString();
         } else {
             Debug.LogError("No dialogue for npc " + npcId);
             dialogue = null;

@@ -12,6 +12,11 @@ public class BlitPipeline : MonoBehaviour
         temp = new RenderTexture(target);
     }
 
+    private void OnDisable()
+    {
+        temp.Release();
+    }
+
     private void Update()
     {
         for (int i = 0; i < materials.Length; i++)

@@ -10,9 +10,14 @@ public class CycleScenes : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Survives scene loads, so one instance keeps cycling across all scenes.
-        DontDestroyOnLoad(gameObject);
         _keyControl = Keyboard.current.tabKey;
+        // Survives scene loads, so one instance keeps cycling across all scenes: the copy that a
+        // scene brings when it is loaded again removes itself.
+        if (FindObjectsOfType<CycleScenes>().Length > 1) {
+            Destroy(gameObject);
+            return;
+        }
+        DontDestroyOnLoad(gameObject);
     }
 
     // Update is called once per frame

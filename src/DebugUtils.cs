@@ -13,13 +13,13 @@ public static class DebugUtils {
             return "null";
         }
         // For example, an int array of 1 and 2 gives "{1, 2}".
-        return "{" + string.Join(", ", ((IEnumerable)array).Cast<object>().Select(o => o.ToString()).ToArray()) + "}";
+        return "{" + string.Join(", ", ((IEnumerable)array).Cast<object>().Select(o => o?.ToString() ?? "null").ToArray()) + "}";
     }
     public static string ToString<TKey, TValue>(Dictionary<TKey, TValue> dict) {
         if (dict == null) {
             return "null";
         }
         // Pairs print as key:value, such as {a:1, b:2}, in the dictionary's enumeration order.
-        return "{" + string.Join(", ", dict.Select(kvp => kvp.Key.ToString() + ":" + kvp.Value.ToString()).ToArray()) + "}";
+        return "{" + string.Join(", ", dict.Select(kvp => kvp.Key.ToString() + ":" + (kvp.Value?.ToString() ?? "null")).ToArray()) + "}";
     }
 }

@@ -15,14 +15,23 @@ public class InvokeOnInputAction : Invoker
         switch (type)
         {
             case Type.Started:
-                inputAction.action.started += ctx => InvokeIfAllowed();
+                inputAction.action.started += OnAction;
                 break;
             case Type.Canceled:
-                inputAction.action.canceled += ctx => InvokeIfAllowed();
+                inputAction.action.canceled += OnAction;
                 break;
             case Type.Performed:
-                inputAction.action.performed += ctx => InvokeIfAllowed();
+                inputAction.action.performed += OnAction;
                 break;
         }
     }
+
+    private void OnDisable()
+    {
+        inputAction.action.started -= OnAction;
+        inputAction.action.canceled -= OnAction;
+        inputAction.action.performed -= OnAction;
+    }
+
+    private void OnAction(InputAction.CallbackContext ctx) => InvokeIfAllowed();
 }

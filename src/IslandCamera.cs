@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityHawk;
 using NaughtyAttributes;
@@ -18,10 +19,10 @@ public class IslandCamera : MonoBehaviour
 
     void OnEnable()
     {
-        // Lua sends the angle in radians as text, which is converted to degrees here. float.Parse
-        // uses the current culture.
+        // Lua sends the angle in radians as text, which is converted to degrees here. It is read
+        // with the invariant culture, as Lua writes it.
         emulator.RegisterLuaCallback("SetCamRot", (arg) => {
-            rotation = float.Parse(arg) * Mathf.Rad2Deg;
+            rotation = float.Parse(arg, CultureInfo.InvariantCulture) * Mathf.Rad2Deg;
             return "";
         });
     }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using NaughtyAttributes;
 using UnityEngine;
 using UnityHawk;
@@ -14,7 +15,7 @@ public class May22 : MonoBehaviour {
 
     private void OnEnable() {
         e.RegisterMethod("SetPlayerY", yStr => {
-            y = float.Parse(yStr);
+            y = float.Parse(yStr, CultureInfo.InvariantCulture);
             return "xyz";
         });
     }

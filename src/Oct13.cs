@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using TMPro;
 using NaughtyAttributes;
@@ -25,8 +26,8 @@ public class Oct13 : MonoBehaviour {
     private void OnEnable() {
         emulator.RegisterLuaCallback("SetPlayerXZ", (arg) => {
             string[] split = arg.Split(',');
-            float x = float.Parse(split[0]);
-            float z = float.Parse(split[1]);
+            float x = float.Parse(split[0], CultureInfo.InvariantCulture);
+            float z = float.Parse(split[1], CultureInfo.InvariantCulture);
             seed = 0.0000001f * x * z;
             return "";
         });

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityHawk;
 
@@ -20,8 +21,8 @@ public class PianoTrioZelda : MonoBehaviour
         emulator.RegisterLuaCallback("SetPos", (s) => {
             string[] poo = s.Split(',');
             Debug.Log("SetPos " + poo[0] + " " + poo[1]);
-            x = float.Parse(poo[0]);
-            y = float.Parse(poo[1]);
+            x = float.Parse(poo[0], CultureInfo.InvariantCulture);
+            y = float.Parse(poo[1], CultureInfo.InvariantCulture);
             return "xxx";
         });
     }

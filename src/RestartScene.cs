@@ -13,8 +13,8 @@ public class RestartScene : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // isPressed is true on every frame the key is held, so holding R reloads repeatedly.
-        if(Keyboard.current.rKey.isPressed) {
+        // Reloads once a press: holding R does not reload again.
+        if(Keyboard.current.rKey.wasPressedThisFrame) {
             SceneManager.LoadScene(SceneManager.GetActiveScene().name);
         }
     }

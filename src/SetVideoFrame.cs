@@ -36,11 +36,12 @@ public class SetVideoFrame : MonoBehaviour
         }
 
         if (video.isPrepared) {
-            // A changed frame field wins. Auto only seeks on frames where the field is unchanged.
+            // A changed frame field wins. Auto only seeks on frames where the field is unchanged and
+            // no seek is pending.
             if (frame != _prevFrame) {
                 SetFrame(frame);
                 _prevFrame = frame;
-            } else if (auto) {
+            } else if (auto && !_seeking) {
                 // Auto follows game time and wraps at the clip length, e.g. a 10 s clip at 23 s
                 // seeks to 3 s.
                 SetTime(Mathf.Repeat(Time.time, (float) video.length));

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's video and audio (UnityEngine.Video, AudioSource, UnityEngine.Audio):
-// a video player that prepares on a later frame and advances while playing, audio sources that play
-// a clip for its length, and mixers that keep their floats.
+// a video player that prepares and seeks on a later frame and advances while playing, audio sources
+// that play a clip for its length, and mixers that keep their floats.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -69,7 +69,7 @@ namespace UnityEngine.Video
         public ulong frameCount;
         public float frameRate = 30;
         public double time;
-        bool preparing;
+        bool preparing, seeking;
         public bool isPrepared { get; private set; }
         public bool isPlaying { get; private set; }
         public double length => frameCount / frameRate;
@@ -79,7 +79,7 @@ namespace UnityEngine.Video
             set
             {
                 time = (double)value / frameRate;
-                seekCompleted?.Invoke(this);
+                seeking = true;
             }
         }
         public void Prepare() => preparing = true;
@@ -89,6 +89,11 @@ namespace UnityEngine.Video
         void Update()
         {
             if (isPlaying) time += Time.deltaTime;
+            if (seeking)
+            {
+                seeking = false;
+                seekCompleted?.Invoke(this);
+            }
             if (!preparing) return;
             preparing = false;
             isPrepared = true;

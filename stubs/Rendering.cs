@@ -86,6 +86,8 @@ namespace UnityEngine
         public static RenderTexture active;
         public RenderTexture(int width, int height, int depth) : base(width, height) { }
         public RenderTexture(RenderTexture like) : base(like.width, like.height) { }
+        /// Frees the GPU copy; the stand-in has none, its pixels stay in memory.
+        public void Release() { }
     }
 
     public static class Graphics

@@ -18,6 +18,7 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() => FindObjectsOfType<T>().FirstOrDefault();
         public static T[] FindObjectsOfType<T>() =>
             Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToArray();
+        public static void Destroy(GameObject g) => Host.Destroy(g);
         public static void DontDestroyOnLoad(Object o) =>
             ((o as Component)?.gameObject ?? (GameObject)o).transform.root.gameObject.keep = true;
         public override string ToString() => name;

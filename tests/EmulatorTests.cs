@@ -77,8 +77,8 @@ public class EmulatorTests : HostTest
             return d.textPanel.activeSelf ? t.text + t.fontSize : "-";
         }
         Assert.Equal(new[] { "-", "-", "Ni20", "Zai20", "-" },
-            new[] { Say("9", 1), Say("5", 4, "10", "1"), Say("6", 3), Say("6", 4, "8", "2"), Say("0", 4) });
-        Assert.Contains("Error: No dialogue for npc 9", Debug.lines);
+            new[] { Say("9", 1), Say("5", 4, "10"), Say("5", 7, "1"), Say("6", 4, "8", "2"), Say("0", 4) });
+        Assert.Equal("Error: No dialogue for npc 9", Debug.lines.Single(l => l[0] == 'E'));
         d.language = Apr09Dialogue.Language.English;
         Assert.Equal("Hi17", Say("5", 7, "1"));
     }

@@ -50,11 +50,11 @@ public class SceneAndRenderTests : HostTest
         Host.Key(Key.Tab, true);
         Host.Frame();
         Assert.Equal(("a", true), (SceneManager.GetActiveScene().name, (bool)c));
-        Add<RestartScene>();
-        var other = new GameObject();
+        var r = Add<RestartScene>();
+        var other = Add<CycleScenes>();
         Host.Key(Key.R, true);
         Host.Frame();
-        Assert.Equal(("a", false), (SceneManager.GetActiveScene().name, (bool)other));
+        Assert.Equal(("a", false, false), (SceneManager.GetActiveScene().name, (bool)r, (bool)other));
     }
 
     [Fact]
