@@ -4,7 +4,6 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using Object = UnityEngine.Object;
 using Newtonsoft.Json;
-using System.Collections;
 using UnityEngine;
 
 public static class DebugUtils {
@@ -13,7 +12,7 @@ public static class DebugUtils {
             return "null";
         }
         // For example, an int array of 1 and 2 gives "{1, 2}".
-        return "{" + string.Join(", ", ((IEnumerable)array).Cast<object>().Select(o => o?.ToString() ?? "null").ToArray()) + "}";
+        return "{" + string.Join(", ", array.Cast<object>().Select(o => o?.ToString() ?? "null").ToArray()) + "}";
     }
     public static string ToString<TKey, TValue>(Dictionary<TKey, TValue> dict) {
         if (dict == null) {

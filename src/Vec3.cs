@@ -6,12 +6,12 @@ using UnityEngine;
 /// </summary>
 static class Vec3 {
     public static Vector2 XY(this Vector3 v) {
-        return new Vector3(v.x, v.y);
+        return new Vector2(v.x, v.y);
     }
     public static Vector2 XZ(this Vector3 v) {
-        return new Vector3(v.x, v.z);
+        return new Vector2(v.x, v.z);
     }
     public static Vector2 YZ(this Vector3 v) {
-        return new Vector3(v.y, v.z);
+        return new Vector2(v.y, v.z);
     }
 }
