@@ -32,10 +32,10 @@ public class Buoyant : MonoBehaviour
                                    out distance);
         // The upward force grows linearly with depth times density.
         Vector3 force = -density * distance * Physics.gravity;  // add force based on submerged volume
-        direction = transform.lossyScale;
+        Vector3 scale = transform.lossyScale;
         // This is the capsule height times the world scale along its axis. Depth divided by it
         // gives the fraction that blends the drag.
-        float volumeMag = direction[_collider.direction] * _collider.height;
+        float volumeMag = scale[_collider.direction] * _collider.height;
         // Lerp clamps the fraction to 0..1, so drag is airDrag when dry and fluidDrag at full
         // depth.
         float drag = Mathf.Lerp(airDrag, fluidDrag, distance / volumeMag);

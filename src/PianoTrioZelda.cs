@@ -16,13 +16,13 @@ public class PianoTrioZelda : MonoBehaviour
     {
         emulator = GetComponent<Emulator>();
         // Both callbacks reply to Lua with a fixed string.
-        emulator.RegisterLuaCallback("Hurt", (x) => { Debug.Log("Hurt"); return "xxx"; });
+        emulator.RegisterLuaCallback("Hurt", (arg) => { Debug.Log("Hurt"); return "xxx"; });
         // Expects "x,y". Parse throws on a missing comma or on non-numeric parts.
-        emulator.RegisterLuaCallback("SetPos", (s) => {
-            string[] poo = s.Split(',');
-            Debug.Log("SetPos " + poo[0] + " " + poo[1]);
-            x = float.Parse(poo[0], CultureInfo.InvariantCulture);
-            y = float.Parse(poo[1], CultureInfo.InvariantCulture);
+        emulator.RegisterLuaCallback("SetPos", (arg) => {
+            string[] split = arg.Split(',');
+            Debug.Log("SetPos " + split[0] + " " + split[1]);
+            x = float.Parse(split[0], CultureInfo.InvariantCulture);
+            y = float.Parse(split[1], CultureInfo.InvariantCulture);
             return "xxx";
         });
     }

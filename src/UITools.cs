@@ -22,12 +22,12 @@ public static class UITools
 
         // Calculate the normalized texture coordinates
         Rect rect = rectTransform.rect;
-        Vector2 _pivot = rectTransform.pivot;
+        Vector2 pivot = rectTransform.pivot;
 
         // Shifts the origin from the pivot to the bottom-left corner. With width 200 and pivot
         // 0.5, local x -50 becomes 50, so u = 0.25.
-        float x = localPoint.x + rect.width * _pivot.x;
-        float y = localPoint.y + rect.height * _pivot.y;
+        float x = localPoint.x + rect.width * pivot.x;
+        float y = localPoint.y + rect.height * pivot.y;
 
         return new Vector2(x / rect.width, y / rect.height);
     }
