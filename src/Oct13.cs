@@ -34,9 +34,7 @@ public class Oct13 : MonoBehaviour {
         text.text = "";
         int i = 0;
         emulator.RegisterLuaCallback("ZombieAttackEnd", (arg) => {
-            int index = ++i;
-            index = index / 2;
-            index = Mathf.Min(index, _lines.Length - 1);
+            int index = Mathf.Min(++i / 2, _lines.Length - 1);
             _text = _lines[index];
             Debug.Log("ZombieAttackEnd");
             return "";
