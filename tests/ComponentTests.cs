@@ -4,7 +4,7 @@ using UnityEngine.Video;
 using UnityHawk;
 using Xunit;
 
-public class MendTests : HostTest
+public class ComponentTests : HostTest
 {
     [Fact]
     public void LoopIntroRestartsTheEmulatorAtLoopAtFrame()
