@@ -96,9 +96,9 @@ public class CycleCameras : MonoBehaviour
         // plus (an inverse or something) of the distance of the target to the edge of the screen
         loss += avoidZeroDistance / distance;
         Vector3 targetPlaneCoordinates = kfc.camera.WorldToViewportPoint(target.position);
-        float avd = targetPlaneCoordinates.z * Mathf.Min(targetPlaneCoordinates.x, targetPlaneCoordinates.y,
+        float edgeDistance = targetPlaneCoordinates.z * Mathf.Min(targetPlaneCoordinates.x, targetPlaneCoordinates.y,
             1-targetPlaneCoordinates.x, 1-targetPlaneCoordinates.y);
-        loss += avoidCameraEdges / avd;
+        loss += avoidCameraEdges / edgeDistance;
         
         // prefer current camera
         if (kfc == currentCamera)
